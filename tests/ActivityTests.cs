@@ -2,6 +2,7 @@ using System.Activities;
 using System.ComponentModel;
 using System.Net.NetworkInformation;
 using BRIRENIA.Ping_Activity.Activities;
+using ShowDesktopActivity;
 using UiPath.Shared.Activities;
 using Xunit;
 
@@ -55,5 +56,13 @@ public class ActivityTests
     {
         Assert.Throws<InvalidOperationException>(() => WorkflowInvoker.Invoke(new FailingActivity()));
         WorkflowInvoker.Invoke(new FailingActivity { ContinueOnError = true });
+    }
+
+    [Fact]
+    public void ShowDesktopMinimizesAllWindows()
+    {
+        var calls = Shell32.Shell.MinimizeAllCalls;
+        WorkflowInvoker.Invoke(new ShowDesktop());
+        Assert.Equal(calls + 1, Shell32.Shell.MinimizeAllCalls);
     }
 }
