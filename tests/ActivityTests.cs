@@ -4,6 +4,7 @@ using System.Net.NetworkInformation;
 using BRIRENIA.Ping_Activity.Activities;
 using ShowDesktopActivity;
 using UiPath.Shared.Activities;
+using UiPath.Shared.Activities.Contracts;
 using Xunit;
 
 public class ActivityTests
@@ -14,6 +15,24 @@ public class ActivityTests
 
         protected override async Task<Action<AsyncCodeActivityContext>> ExecuteAsync(AsyncCodeActivityContext context, CancellationToken cancellationToken) =>
             throw new InvalidOperationException();
+    }
+
+    class EchoActivity : AsyncCodeActivity
+    {
+        readonly BaseChildActivity child = new BaseChildActivity();
+
+        public InArgument<string> Text { get; set; }
+
+        public OutArgument<string> Echo { get; set; }
+
+        protected override IAsyncResult BeginExecute(AsyncCodeActivityContext context, AsyncCallback callback, object state)
+        {
+            child.SetToUserState(context, child.GetFromContext<string>(context, nameof(Text)));
+            return Task.CompletedTask;
+        }
+
+        protected override void EndExecute(AsyncCodeActivityContext context, IAsyncResult result) =>
+            Echo.Set(context, child.GetFromUserState<string>(context));
     }
 
     [Fact]
@@ -64,5 +83,11 @@ public class ActivityTests
         var calls = Shell32.Shell.MinimizeAllCalls;
         WorkflowInvoker.Invoke(new ShowDesktop());
         Assert.Equal(calls + 1, Shell32.Shell.MinimizeAllCalls);
+    }
+
+    [Fact]
+    public void BaseChildActivityKeepsAnArgumentThroughTheRun()
+    {
+        Assert.Equal("hello", WorkflowInvoker.Invoke(new EchoActivity { Text = "hello" })["Echo"]);
     }
 }
