@@ -84,7 +84,7 @@ namespace BRIRENIA.Ping_Activity.Activities
                         throw new Exception("ping needs a host or IP Address");
                     else
                     {
-                        Ping p = new Ping();
+                        using Ping p = new Ping();
                         PingReply r;
                         // Send is synchronous, so this thread waits for the reply. A failed reply
                         // comes back as a status rather than as an exception.
