@@ -77,28 +77,24 @@ namespace BRIRENIA.Ping_Activity.Activities
             Dictionary<string, string> dic = new Dictionary<string, string>();
             try
             {
+                // An empty host is rejected here, and the catch below turns this message into
+                // ConnectionStatus.
+                if (host.Length == 0)
+                    throw new Exception("ping needs a host or IP Address");
+                else
                 {
-                    // An empty host is rejected here, and the catch below turns this message into
-                    // ConnectionStatus.
-                    if (host.Length == 0)
-                        throw new Exception("ping needs a host or IP Address");
-                    else
-                    {
-                        using Ping p = new Ping();
-                        PingReply r;
-                        // Send is synchronous, so this thread waits for the reply. A failed reply
-                        // comes back as a status rather than as an exception.
-                        r = p.Send(host);
-                        FinalResult = r.Status.ToString();
-                        dic.Add("Ping Address", r.Address.ToString());
-                        dic.Add("Round Trip Time", r.RoundtripTime.ToString());
-                        dic.Add("Buffer Size", r.Buffer.Length.ToString());
-                        // Options can be null. In that case the time to live is stored as an empty
-                        // string.
-                        dic.Add("Time to live:", r.Options != null ? r.Options.Ttl.ToString() : "");
-                    }
+                    using Ping p = new Ping();
+                    // Send is synchronous, so this thread waits for the reply. A failed reply
+                    // comes back as a status rather than as an exception.
+                    PingReply r = p.Send(host);
+                    FinalResult = r.Status.ToString();
+                    dic.Add("Ping Address", r.Address.ToString());
+                    dic.Add("Round Trip Time", r.RoundtripTime.ToString());
+                    dic.Add("Buffer Size", r.Buffer.Length.ToString());
+                    // Options can be null. In that case the time to live is stored as an empty
+                    // string.
+                    dic.Add("Time to live:", r.Options != null ? r.Options.Ttl.ToString() : "");
                 }
-
             }
             catch (Exception ex)
             {
