@@ -22,7 +22,7 @@ namespace UiPath.Shared.Activities.Contracts
             where U : class
         {
             // A value that is not a U gives null rather than an exception.
-            return (context.DataContext.GetProperties()[propertyName].GetValue(context.DataContext)) as U;
+            return context.DataContext.GetProperties()[propertyName].GetValue(context.DataContext) as U;
 
         }
     }

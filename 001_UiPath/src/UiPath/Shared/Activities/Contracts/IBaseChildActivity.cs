@@ -12,7 +12,7 @@ namespace UiPath.Shared.Activities.Contracts
         /// <summary>
         /// Gets the instance of a certain type by property name from the data context.
         /// </summary>
-        T GetFromContext<T>(System.Activities.ActivityContext context, string propertyName) where T : class;
+        T GetFromContext<T>(ActivityContext context, string propertyName) where T : class;
 
         /// <summary>
         /// Gets a value from the AsyncCodeActivityContext's UserState. 
